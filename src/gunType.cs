@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum GunType
+{
+	Gun1,
+	Gun2,
+	Gun3
+}
