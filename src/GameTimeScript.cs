@@ -15,7 +15,7 @@ public class GameTimeScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if (MainGame.Instance.Level.LevelType == LevelType.ClockMission)
+        if (MainGame.Instance.Level.LevelType == LevelType.TimeBased)
         {
             timerContainer.SetActive(true);
             // LevelTime is in seconds. Example: 125 shows "02:05".
@@ -47,7 +47,7 @@ public class GameTimeScript : MonoBehaviour
     {
         if (!MainGame.Instance.Game.isGamePaused && !MainGame.Instance.Game.isGameOver && !MainGame.Instance.Game.isLevelCompleted)
         {
-            if (MainGame.Instance.Level.LevelType == LevelType.ClockMission)
+            if (MainGame.Instance.Level.LevelType == LevelType.TimeBased)
             {
                 // When it reaches zero the timeout event fires once; isTimeOver keeps later ticks
                 // from firing it again.

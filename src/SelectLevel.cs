@@ -184,7 +184,7 @@ public class SelectLevel : MonoBehaviour {
         targetImageContainer.sprite = target_imgs[selectedLevel - 1];
         StartCoroutine(TypeText(MainGame.Instance.LevelsDictionary[Constants.selectedLevel].TargetText));
 
-        if(MainGame.Instance.LevelsDictionary[Constants.selectedLevel].LevelType == Level.LevelTypes.Race)
+        if(MainGame.Instance.LevelsDictionary[Constants.selectedLevel].LevelType == LevelType.TimeBased)
         {
             LevelTypeText.text = "BEAT THE TIME";
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class PlayerHealthSlider : MonoBehaviour {
+public class EnemyHealthSlider : MonoBehaviour {
 	[HideInInspector]
 	public GameObject enemy;
 	public Text enemyNameText;
