@@ -61,6 +61,8 @@ public class EnemyHandler : MonoBehaviour {
 		enemy =MainGame.Instance.Level.enemy;	
 		changeDirectionTimer = CreateTimer(2.0f);
 		changeDirectionTimer.StartTimer();
+		firingTimer = CreateTimer(2.0f);
+		firingTimer.StartTimer();
 	}
 	
 	// Update is called once per frame
@@ -71,8 +73,6 @@ public class EnemyHandler : MonoBehaviour {
 			distanceFromNewPosition = Vector3.Distance(transform.position, newPos);
 			distanceFromPlayer = Vector3.Distance(transform.position, player.transform.position);
 
-			// firingTimer is never created in the shown code, so the null check guards the firing
-			// block.
 			if(firingTimer != null && firingTimer.Toggle() && distanceFromPlayer <20)
 			{
 				iTween.LookTo(gameObject, iTween.Hash("looktarget", player.transform,"speed",5.0f));

@@ -2,101 +2,102 @@ using UnityEngine;
 
 /// <summary>
 /// Static hub for game-wide events. Each method raises one static event so scene objects can reach
-/// listeners through this component.
+/// listeners through this component. Every event starts with an empty handler, so raising one that
+/// nothing listens to does nothing.
 /// </summary>
 public class EventBroadcaster : MonoBehaviour {
 
 	//#####Touch#################
-	public static event EventAction TouchDown_Click_Event;
+	public static event EventAction TouchDown_Click_Event = delegate {};
 	
 	//#####Enemy#################
-	public static event EventAction Enemy_killed_Event;
+	public static event EventAction Enemy_killed_Event = delegate {};
 	
 	/// <summary>
 	/// Raised by robots when they begin firing (tracer start), not on every bullet.
 	/// </summary>
-	public static event EventAction Enemy_Bullet_HitPlayerEvent;
+	public static event EventAction Enemy_Bullet_HitPlayerEvent = delegate {};
 	
 	
 	//##### Bullet Hit#################
 	
 	//Player Bullet hits target event
-	public static event EventAction Player_Bullet_HitTargetEvent;	
+	public static event EventAction Player_Bullet_HitTargetEvent = delegate {};	
 	
 		
 	//Player Bullet Hits enemy event
-	public static event EventAction BulletHitEnemy_Event;
+	public static event EventAction BulletHitEnemy_Event = delegate {};
 	
 	//Player headshot event
-	public static event EventAction Headshot_Event;
+	public static event EventAction Headshot_Event = delegate {};
 
 		
 	//#####Player Actions#################
-	public static event EventAction Fire_Button_Click_Event;
+	public static event EventAction Fire_Button_Click_Event = delegate {};
 	/// <summary>
 	/// FireButtonClicked is the button press and FiringEvent the actual shot. Keep the two distinct
 	/// for listeners.
 	/// </summary>
-	public static event EventAction Firing_Event;
+	public static event EventAction Firing_Event = delegate {};
 	
-	public static event EventAction SwapGun_Click_Event;
+	public static event EventAction SwapGun_Click_Event = delegate {};
 	/// <summary>
 	/// SwapGun_Click_Event is for the button, SwapGun_Event for the swap itself.
 	/// </summary>
-	public static event EventAction SwapGun_Event;
+	public static event EventAction SwapGun_Event = delegate {};
 	
-	public static event EventAction Reload_ButtonClickedEvent;
+	public static event EventAction Reload_ButtonClickedEvent = delegate {};
 	/// <summary>
 	/// Reload_ButtonClickedEvent is the press and GunReload_Event the reload.
 	/// </summary>
-	public static event EventAction GunReload_Event;
+	public static event EventAction GunReload_Event = delegate {};
 	
 	
 	//#####Airstrike#################
-	public static event EventAction AirStrikeButtonClicked_Event;
+	public static event EventAction AirStrikeButtonClicked_Event = delegate {};
 	
 	
 	//#####Game Event#################
-	public static event EventAction GameOver_Event;	
-	public static event EventAction GamePaused_Event;	
-	public static event EventAction GameResumed_Event;	
-	public static event EventAction LevelCompleted_Event;
-	public static event EventAction HideButtonClicked_Event;
-	public static event EventAction HealthPackButtonClicked_Event;
+	public static event EventAction GameOver_Event = delegate {};	
+	public static event EventAction GamePaused_Event = delegate {};	
+	public static event EventAction GameResumed_Event = delegate {};	
+	public static event EventAction LevelCompleted_Event = delegate {};
+	public static event EventAction HideButtonClicked_Event = delegate {};
+	public static event EventAction HealthPackButtonClicked_Event = delegate {};
 	/// <summary>
 	/// Raised by UpdateHealthBar despite its name.
 	/// </summary>
-	public static event EventAction UpadteHealthPack_Event;
-	public static event EventAction SniperViewButtonClicked_Event;
+	public static event EventAction UpadteHealthPack_Event = delegate {};
+	public static event EventAction SniperViewButtonClicked_Event = delegate {};
 	
-	public static event EventAction EnemyFiringStarted_Event;
-	public static event EventAction GameTimeOver_Event;
-    public static event EventAction Settings_Music_Button_Clicked_Event;
-    public static event EventAction LoadingAnimationSound_Event;
+	public static event EventAction EnemyFiringStarted_Event = delegate {};
+	public static event EventAction GameTimeOver_Event = delegate {};
+    public static event EventAction Settings_Music_Button_Clicked_Event = delegate {};
+    public static event EventAction LoadingAnimationSound_Event = delegate {};
 
     /// <summary>
     /// Raised by both tank and robot enemies on each shot. For robots this is every firing-timer
     /// tick while the tracer runs.
     /// </summary>
-    public static event EventAction EnemyFire_Event;
+    public static event EventAction EnemyFire_Event = delegate {};
 
-    public static event EventAction Typewriter_Event;
+    public static event EventAction Typewriter_Event = delegate {};
 
-    public static event EventAction TowerDestroyed_Event;
+    public static event EventAction TowerDestroyed_Event = delegate {};
 
-    public static event EventAction MissionStart_Event;
+    public static event EventAction MissionStart_Event = delegate {};
 
-    public static event EventAction PlayerDead_Event;
+    public static event EventAction PlayerDead_Event = delegate {};
 
-    public static event EventAction PowershotButtonClick_Event;
+    public static event EventAction PowershotButtonClick_Event = delegate {};
 
-    public static event EventAction SelectionChange_Event;
+    public static event EventAction SelectionChange_Event = delegate {};
     /// <summary>
     /// Distinct from PowershotButtonClick_Event: this one is the fired shot, not the button press.
     /// </summary>
-    public static event EventAction PowerShot_Fired_Event;
+    public static event EventAction PowerShot_Fired_Event = delegate {};
 
-    public static event EventAction Popup_Event;
+    public static event EventAction Popup_Event = delegate {};
     public void PowerShotFiredEvent()
     {
         PowerShot_Fired_Event();

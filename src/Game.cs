@@ -80,9 +80,6 @@ public class Game : MonoBehaviour {
         set;
     }
 
-    /// <summary>
-    /// Used only by the health bar to size each hit, apart from the level enemy's DamageFactor.
-    /// </summary>
     public float enemyDamageFactor
     {
         get;

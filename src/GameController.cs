@@ -37,6 +37,7 @@ public class GameController : MonoBehaviour {
         joystcikObjectMovementScript = FindObjectOfType<JoyStickObjectMovementScript>();
 
         InitializeRobot();
+        joystcikObjectMovementScript.InitializeJoystickMovingObject(playerRobot);
         Time.timeScale = 1;
 
         iTween.CameraFadeAdd();
@@ -79,6 +80,9 @@ public class GameController : MonoBehaviour {
         EventBroadcaster.Enemy_Bullet_HitPlayerEvent += HandleEnemy_Bullet_HitPlayerEvent;
         EventBroadcaster.GameTimeOver_Event += HandleGameTimeOver_Event;
         EventBroadcaster.Headshot_Event += HandleHeadshot_Event;
+        EventBroadcaster.SwapGun_Click_Event += HandleSwapGun_Click_Event;
+        EventBroadcaster.AirStrikeButtonClicked_Event += HandleAirStrikeButtonClicked_Event;
+        EventBroadcaster.MissionStart_Event += HandleMissionStart_Event;
 
     }
 
@@ -91,6 +95,9 @@ public class GameController : MonoBehaviour {
         EventBroadcaster.Enemy_Bullet_HitPlayerEvent -= HandleEnemy_Bullet_HitPlayerEvent;
         EventBroadcaster.GameTimeOver_Event -= HandleGameTimeOver_Event;
         EventBroadcaster.Headshot_Event -= HandleHeadshot_Event;
+        EventBroadcaster.SwapGun_Click_Event -= HandleSwapGun_Click_Event;
+        EventBroadcaster.AirStrikeButtonClicked_Event -= HandleAirStrikeButtonClicked_Event;
+        EventBroadcaster.MissionStart_Event -= HandleMissionStart_Event;
     }
 
     /// <summary>
@@ -138,8 +145,6 @@ public class GameController : MonoBehaviour {
     void HandleEnemy_Bullet_HitPlayerEvent()
     {
         StartCoroutine("ShowOnScreenBlood");
-        // Damage comes from the level's enemy, while HealthBarController shrinks the bar using
-        // Game.enemyDamageFactor, so the two values must agree for the bar to match health.
         MainGame.Instance.Player.health -= MainGame.Instance.Level.enemy.DamageFactor;
         Debug.Log("Player Health : " + MainGame.Instance.Player.health);
         // Every hit at zero or below health calls GameOver again, so several end-of-round
@@ -255,6 +260,45 @@ public class GameController : MonoBehaviour {
 
     }
 
+    void HandleSwapGun_Click_Event()
+    {
+        availableGunIndex = (availableGunIndex + 1) % availableGuns.Count;
+        ShowCurrentGun();
+    }
+
+    /// <summary>
+    /// The available gun at availableGunIndex becomes current, and only its object in guns, which
+    /// is indexed by GunType, is shown.
+    /// </summary>
+    void ShowCurrentGun()
+    {
+        MainGame.Instance.SetCurrentGun(availableGuns[availableGunIndex]);
+        for (int i = 0; i < guns.Length; i++)
+        {
+            guns[i].SetActive(i == (int)availableGuns[availableGunIndex]);
+        }
+    }
+
+    /// <summary>
+    /// The airstrike bombs every tank enemy and tower in the scene, each at its own position.
+    /// </summary>
+    void HandleAirStrikeButtonClicked_Event()
+    {
+        foreach (EnemyHandler tank in FindObjectsOfType(typeof(EnemyHandler)))
+        {
+            tank.OnBombHit(tank.transform.position);
+        }
+        foreach (TowerHandler tower in FindObjectsOfType(typeof(TowerHandler)))
+        {
+            tower.OnBombHit(tower.transform.position);
+        }
+    }
+
+    void HandleMissionStart_Event()
+    {
+        crosshairHandler.isGameStarted = true;
+    }
+
     /// <summary>
     /// Resets every round flag, because Game is shared across scenes and would otherwise keep the
     /// state of the last round.
@@ -312,6 +356,7 @@ public class GameController : MonoBehaviour {
                 }
             }
         }
+        ShowCurrentGun();
     }
 
     void Update()

@@ -86,6 +86,7 @@ public class GunFireScript : MonoBehaviour {
         {
 			Vector3 position = NormalCamera.ScreenToWorldPoint(new Vector3(Screen.width/2, Screen.height/2, 0));
             GameObject Clone = (GameObject)Instantiate(Bullets, position, NormalCamera.transform.rotation);
+            MainGame.Instance.CurrentGun.NumberOfBulletsFired++;
             if (Physics.Raycast(NormalCamera.transform.position, NormalCamera.transform.TransformDirection(Vector3.forward), out hit))
             {
                 if (hit.collider.transform.tag == "Enemy")

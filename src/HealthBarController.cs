@@ -47,9 +47,9 @@ public class HealthBarController : MonoBehaviour {
     {
         if (MainGame.Instance.Player.health > 0)
         {
-            // Each hit shrinks the bar by damage over total health. Example: damage 10 on health
-            // 100 takes 0.1 off the scale.
-            healthBarWidth = MainGame.Instance.Game.enemyDamageFactor / playerHealth;
+            // Each hit shrinks the bar by the level enemy's damage over total health, the share
+            // GameController takes off the player. Example: damage 10 on health 100 takes 0.1 off.
+            healthBarWidth = MainGame.Instance.Level.enemy.DamageFactor / MainGame.Instance.Player.totalHealth;
             healthBar.transform.localScale += new Vector3(-healthBarWidth, 0, 0);
         }
     }

@@ -27,11 +27,12 @@ public class JoyStickObjectMovementScript : MonoBehaviour
 	{
         moveJoystick = moveJoystickObject.GetComponent<JoyStick>();
 		character = GetComponent<CharacterController>();
+		jumpButton.TouchDown_Click_Event += JumbButton_OnClick;
 	}
 	CharacterController character;
 	Vector3 velocity;
 	int hitCount;
-	DialogButton jumpButton;
+	public DialogButton jumpButton;
 	public bool run;
 	public void JumbButton_OnClick(GameObject sender)
 	{

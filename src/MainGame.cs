@@ -124,6 +124,14 @@ public class MainGame {
 		_gunsDictionary.Add(GunType.Gun1, new Gun(){ Type = GunType.Gun1, GunName = "Gun1" , Speed = 0.4f , IsLocked = false, Price = 200, ClipSize = 8, Damage = 50, RecoileStabilty = 90, Accuracy = 92, Range = 1000f, ReloadSpeed = 1.2f});
 		_gunsDictionary.Add(GunType.Gun2, new Gun(){ Type = GunType.Gun2, GunName = "Gun2" , Speed = 0.2f , IsLocked = true, Price = 1500, ClipSize = 15, Damage = 100, RecoileStabilty = 95, Accuracy = 95, Range = 2000, ReloadSpeed = 1.0f});
 		_gunsDictionary.Add(GunType.Gun3, new Gun(){ Type = GunType.Gun3, GunName = "Gun3" , Speed = 0.2f , IsLocked = true, Price = 2500, ClipSize = 20, Damage = 100, RecoileStabilty = 98, Accuracy = 99, Range = 3000, ReloadSpeed = 0.8f});
+		// Applied on every rebuild, so a round's InitializeGuns keeps the saved unlocks.
+		// Saved flags can only unlock a gun, never lock one, so a 0 leaves the built-in default.
+		if(PlayerPrefs.GetInt(Constants.PLAYER_PREF_GUN2_UNLOCKED)==1) {
+			_gunsDictionary[GunType.Gun2].IsLocked = false;
+		}
+		if(PlayerPrefs.GetInt(Constants.PLAYER_PREF_GUN3_UNLOCKED)==1) {
+			_gunsDictionary[GunType.Gun3].IsLocked = false;
+		}
 		
 	}
 	
@@ -169,6 +177,10 @@ public class MainGame {
 		_levelsDictionary.Add(10, new Level(){
 			player = new Player(){health=110f,totalHealth=110f,playerState=PlayerState.Idle,DamageFactor=15f},enemy = new Enemy(){DamageFactor = 15f,Health=600f,EnemyRobot=new Robot()},
 			LevelNumber = 10, LevelType = LevelType.TimeBased, LevelTime=110, NumberOfEnemies = 2,TargetText = "Be a hero and Kill them all",bonus=15});
+		// A round plays as its level's Player, which shares the saved airstrikes and health kits.
+		foreach (Level level in _levelsDictionary.Values) {
+			level.player.storeItems = _player.storeItems;
+		}
 		
 	}
 		
@@ -193,13 +205,6 @@ public class MainGame {
 		_game.isSharedOnFacebook = PlayerPrefs.GetInt(Constants.PLAYER_PREF_SHARED_ON_FACEBOOK)==1?true:false;
 		_game.isPlayingFirstTime = PlayerPrefs.GetInt(Constants.PLAYER_PREF_PLAYING_FIRST_TIME)==1?true:false;
 		_game.isRemovedAds = PlayerPrefs.GetInt(Constants.PLAYER_PREF_STORE_REMOVE_ADS)==1?true:false;
-		// Saved flags can only unlock a gun, never lock one, so a 0 leaves the built-in default.
-		if(PlayerPrefs.GetInt(Constants.PLAYER_PREF_GUN2_UNLOCKED)==1) {
-			_gunsDictionary[GunType.Gun2].IsLocked = false;
-		}
-		if(PlayerPrefs.GetInt(Constants.PLAYER_PREF_GUN3_UNLOCKED)==1) {
-			_gunsDictionary[GunType.Gun3].IsLocked = false;
-		}
 		// Coins are read as a float, unlike the other counts, so they must be saved with SetFloat.
 		_player.coins = PlayerPrefs.GetFloat(Constants.PLAYER_PREF_COINS);
 		_player.storeItems[ItemType.Airstrike].count = PlayerPrefs.GetInt(Constants.PLAYER_PREF_AIRSTRIKE_COUNT);
