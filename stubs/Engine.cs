@@ -43,6 +43,7 @@ namespace UnityEngine
 		/// <summary>Drops every scene, object, timer and input, and reads PlayerPrefs afresh.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) DestroyObject(g);
 			objects = new List<GameObject>();
 			routines.Clear(); invokes.Clear(); scenes.Clear(); Lines.Clear(); Gui.Clear();
 			sceneIndex = pendingScene = -1;

@@ -137,6 +137,8 @@ namespace UnityEngine
 			return null;
 		}
 
+		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
+
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			if (!activeInHierarchy) return null;
