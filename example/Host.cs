@@ -11,6 +11,8 @@ using UnityEngine.UI;
 
 public class Host
 {
+	bool touchUnseen;
+
 	/// <summary>Registers the scenes and loads build index 0, the loading scene.</summary>
 	public Host()
 	{
@@ -30,9 +32,9 @@ public class Host
 			case "click": Control<Button>(arg, b => b.onClick.Invoke()); break;
 			case "press": Control<EventTrigger>(arg, t => t.pointerDown.Invoke()); break;
 			case "release": Control<EventTrigger>(arg, t => t.pointerUp.Invoke()); break;
-			case "touch": Touch(arg); break;
-			case "drag": Engine.TouchMove(new Vector2(Number(arg), Number(words.Length > 2 ? words[2] : "0"))); Run(1); break;
-			case "lift": Engine.TouchUp(); break;
+			case "touch": touchUnseen = Touch(arg); break;
+			case "drag": Seen(); Engine.TouchMove(new Vector2(Number(arg), Number(words.Length > 2 ? words[2] : "0"))); Run(1); break;
+			case "lift": Seen(); Engine.TouchUp(); break;
 			case "tap": if (Touch(arg)) { Run(1); Engine.TouchUp(); Run(1); } break;
 			case "key":
 				if (arg == "Jump") Engine.ButtonDown(arg);
@@ -50,10 +52,17 @@ public class Host
 		}
 	}
 
+	/// <summary>A touch that no frame has seen yet gets its frame first, so its start is not lost.</summary>
+	void Seen()
+	{
+		if (touchUnseen) Run(1);
+	}
+
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
-	static void Run(int frames)
+	void Run(int frames)
 	{
+		touchUnseen = false;
 		for (int i = 0; i < frames && !Engine.HasQuit; i++) Engine.Frame();
 	}
 
@@ -126,10 +135,11 @@ public class Host
 	{
 		if (value == null) return "null";
 		if (value is string) return "\"" + value + "\"";
+		if (value is UnityEngine.Events.UnityEvent) return "wired";
 		if (value is UnityEngine.Object) return ((UnityEngine.Object)value) ? ((UnityEngine.Object)value).name : "null";
 		if (value is float) return ((float)value).ToString("0.##", CultureInfo.InvariantCulture);
 		IEnumerable items = value as IEnumerable;
-		if (items == null || value is UnityEngine.Events.UnityEvent) return value.ToString();
+		if (items == null) return value.ToString();
 		StringBuilder list = new StringBuilder();
 		foreach (object item in items) list.Append((list.Length > 0 ? ", " : "") + Describe(item));
 		return "[" + list + "]";

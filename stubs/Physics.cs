@@ -65,9 +65,19 @@ namespace UnityEngine
 			}
 			return hitInfo.collider != null;
 		}
+
+		/// <summary>Where a body at position ends after motion, stopped on the top of a box below it.</summary>
+		internal static Vector3 Land(Vector3 position, Vector3 motion, out bool grounded)
+		{
+			Vector3 target = position + motion;
+			RaycastHit hit = new RaycastHit();
+			grounded = motion.y <= 0 && Raycast(position + Vector3.up * 0.1f, Vector3.down, out hit, 0.1f - motion.y + 1e-4f) && target.y <= hit.point.y;
+			if (grounded) target.y = hit.point.y;
+			return target;
+		}
 	}
 
-	/// <summary>Takes explosion pushes as velocity, moves by it each fixed step and slows down.</summary>
+	/// <summary>Takes explosion pushes as velocity; each fixed step it falls, moves, lands on boxes and slows down.</summary>
 	public class Rigidbody : Component
 	{
 		public float mass = 1;
@@ -84,7 +94,10 @@ namespace UnityEngine
 
 		void FixedUpdate()
 		{
-			transform.position += velocity * Time.deltaTime;
+			bool grounded;
+			velocity.y -= 9.81f * Time.deltaTime;
+			transform.position = Physics.Land(transform.position, velocity * Time.deltaTime, out grounded);
+			if (grounded) velocity.y = 0;
 			velocity = velocity * Math.Max(0, 1 - drag * Time.deltaTime);
 		}
 	}
@@ -96,16 +109,10 @@ namespace UnityEngine
 
 		public bool Move(Vector3 motion)
 		{
-			Vector3 target = transform.position + motion;
-			isGrounded = false;
-			RaycastHit hit;
-			if (motion.y <= 0 && Physics.Raycast(transform.position + Vector3.up * 0.1f, Vector3.down, out hit, 0.1f - motion.y + 1e-4f) && target.y <= hit.point.y)
-			{
-				target.y = hit.point.y;
-				isGrounded = true;
-			}
-			transform.position = target;
-			return isGrounded;
+			bool grounded;
+			transform.position = Physics.Land(transform.position, motion, out grounded);
+			isGrounded = grounded;
+			return grounded;
 		}
 
 		public bool SimpleMove(Vector3 speed)
