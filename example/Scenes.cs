@@ -215,6 +215,8 @@ public static class Scenes
 		Camera hud = Cam("HUDCamera", null, "HUDCamera", true, 0, 100, -10);
 		// Made before GameController, so the bar takes each hit before the controller ends the round.
 		HealthBarController healthBar = Obj("HealthBarController").AddComponent<HealthBarController>();
+		// Made before the robots, so it picks the player's robot before that robot starts.
+		GameController controller = Obj("GameController").AddComponent<GameController>();
 
 		GameObject player = Obj("tank");
 		JoyStickObjectMovementScript mover = player.AddComponent<JoyStickObjectMovementScript>();
@@ -256,7 +258,6 @@ public static class Scenes
 		}
 		JSCommunicator communicator = Obj("JSCommunicator").AddComponent<JSCommunicator>();
 
-		GameController controller = Obj("GameController").AddComponent<GameController>();
 		controller.guns = guns;
 		controller.robots = robots;
 		controller.enemy_Prefab = Prefab("EnemyPrefab");

@@ -111,7 +111,7 @@ public class hoMove : MonoBehaviour
 {
 	public Transform[] waypoints;
 	public float speed = 4;
-	public float delay = 8;
+	public float delay = 5;
 	public bool isAtFiringPosition;
 
 	int next;
