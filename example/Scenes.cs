@@ -272,7 +272,7 @@ public static class Scenes
 		UI_InputManager touches = canvas.AddComponent<UI_InputManager>();
 		touches.hudCamera = hud;
 		touches.loading = Hidden(Obj("Loading", canvas));
-		Box("RotationArea", canvas, 0, 0, 5, "RotationArea", 15, 10);
+		Box("RotationArea", canvas, 0, 0.5f, 5, "RotationArea", 15, 9);
 		GameObject ui = Obj("GameUI", canvas);
 		GameObject fire = Box("FireButton", ui, 6, -3, 0, "FireButtonStriker");
 		EventTrigger fireTrigger = fire.AddComponent<EventTrigger>();
