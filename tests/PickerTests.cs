@@ -64,7 +64,9 @@ public class PickerTests
 		Assert.True(Play.Find("RobotModel3").activeSelf);
 		Assert.True(Play.Find("RobotData3").activeSelf);
 		Assert.False(Play.Find("RobotModel2").activeSelf);
-		Play.More("click Left\nclick Left\nclick Left\nclick Left");
+		Play.More("click Left");
+		Assert.True(Play.Find("RobotModel2").activeSelf);
+		Play.More("click Left\nclick Left\nclick Left");
 		Assert.True(Play.Find("RobotModel1").activeSelf);
 		Assert.False(Play.Find("RobotModel2").activeSelf);
 
