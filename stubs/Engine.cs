@@ -97,7 +97,6 @@ namespace UnityEngine
 			inFrame = true;
 			frameCount++;
 			Time.Advance(FrameTime);
-			Input.BeginFrame();
 			foreach (Component c in AllComponents())
 			{
 				if (c.started || !c.Live || !c.awoken) continue;

@@ -28,17 +28,15 @@ namespace UnityEngine
 		internal static void Reset() { _timeScale = 1; time = 0; levelLoadTime = 0; deltaTime = 0; unscaledDeltaTime = 0; }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape, Space, Return }
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer }
+	public enum KeyCode { None, Escape }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 
 	public struct Touch
 	{
@@ -88,8 +86,6 @@ namespace UnityEngine
 			mouseUp = true;
 			mouseHeld = false;
 		}
-
-		internal static void BeginFrame() { }
 
 		internal static void EndFrame()
 		{
