@@ -57,8 +57,9 @@ public class ControlTests
 
 		Play.Run("wait 3.5\nclick Play\nwait 0.5\nclick Next\nwait 0.5");
 		Assert.NotEqual(0, Play.Find("RobotModel1").transform.localEulerAngles.y);
-		List<string> lines = Play.More("click Next\nwait 0.5\nclick StartGame\ntap FireButton");
+		Play.More("click Next\nwait 0.1");
 		Assert.Contains(Engine.Objects, g => g.name == "Bullet(Clone)");
+		List<string> lines = Play.More("click StartGame\ntap FireButton");
 		Assert.Contains("particles BulletTracer", lines);
 	}
 
