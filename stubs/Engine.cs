@@ -79,7 +79,7 @@ namespace UnityEngine
 			building = true;
 			try { if (scenes[index].Value != null) scenes[index].Value(); }
 			finally { building = false; }
-			foreach (GameObject g in objects.ToArray()) if (g.activeInHierarchy) foreach (Component c in g.components.ToArray()) Wake(c);
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) Activate(g);
 		}
 
 		/// <summary>Makes a template object kept out of the scene, as a prefab asset is.</summary>
