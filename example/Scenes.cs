@@ -57,9 +57,9 @@ public static class Scenes
 	}
 
 	/// <summary>A tagged box that is also a UI button, so it can be tapped and clicked.</summary>
-	static GameObject TagButton(string name, GameObject parent, UnityAction onClick, float x, float y, float z = 0)
+	static GameObject TagButton(string name, GameObject parent, UnityAction onClick, float x, float y, float z = 0, string tag = null)
 	{
-		GameObject g = Box(name, parent, x, y, z, name);
+		GameObject g = Box(name, parent, x, y, z, tag ?? name);
 		if (onClick != null) g.AddComponent<Button>().onClick.AddListener(onClick);
 		return g;
 	}
@@ -129,8 +129,8 @@ public static class Scenes
 		music.AddComponent<Image>().sprite = handler.musicOnButton;
 		handler.musicButtton = music.GetComponent<Button>();
 		handler.ExitPanel = Hidden(Obj("ExitPanel", canvas));
-		Box("ExitYes", handler.ExitPanel, -1, 1, 0, "Yes").AddComponent<Button>().onClick.AddListener(handler.ExitYes);
-		Box("ExitNo", handler.ExitPanel, 1, 1, 0, "No").AddComponent<Button>().onClick.AddListener(handler.ExitNo);
+		TagButton("ExitYes", handler.ExitPanel, handler.ExitYes, -1, 1, 0, "Yes");
+		TagButton("ExitNo", handler.ExitPanel, handler.ExitNo, 1, 1, 0, "No");
 
 		MainMenuScript menu = Obj("MainMenu").AddComponent<MainMenuScript>();
 		menu.HudCamera = hud;
@@ -308,7 +308,7 @@ public static class Scenes
 		controller.textInstructionGameObject = Obj("TextInstruction", canvas);
 		popups.gameOverPopup = Hidden(Obj("GameOverPopup", canvas));
 		TagButton("RetryButton", popups.gameOverPopup, input.RetyrButtonClicked, -1.5f, 0, -1);
-		Box("GameOverHomeButton", popups.gameOverPopup, 1.5f, 0, -1, "HomeButton").AddComponent<Button>().onClick.AddListener(input.HomeButonClicked);
+		TagButton("GameOverHomeButton", popups.gameOverPopup, input.HomeButonClicked, 1.5f, 0, -1, "HomeButton");
 		popups.gamePausedPopup = Hidden(Obj("PausePopup", canvas));
 		TagButton("ResumeButton", popups.gamePausedPopup, input.ResumeButtonClicked, -1.5f, 0, -1);
 		TagButton("HomeButton", popups.gamePausedPopup, input.HomeButonClicked, 1.5f, 0, -1);

@@ -174,12 +174,15 @@ namespace UnityEngine
 			if (c.IsEnabled && c.go.activeInHierarchy) Send(c, "OnEnable");
 		}
 
-		internal static List<GameObject> ActiveIn(GameObject root)
+		/// <summary>The object and all below it.</summary>
+		static List<GameObject> Tree(GameObject root)
 		{
 			List<GameObject> list = new List<GameObject>();
 			Collect(root, list);
-			return list.FindAll(g => g.activeInHierarchy);
+			return list;
 		}
+
+		internal static List<GameObject> ActiveIn(GameObject root) { return Tree(root).FindAll(g => g.activeInHierarchy); }
 
 		static void Collect(GameObject g, List<GameObject> list)
 		{
@@ -190,9 +193,7 @@ namespace UnityEngine
 		internal static void ActiveChanged(GameObject root, List<GameObject> wasActive)
 		{
 			if (building) return;
-			List<GameObject> all = new List<GameObject>();
-			Collect(root, all);
-			foreach (GameObject g in all)
+			foreach (GameObject g in Tree(root))
 			{
 				bool was = wasActive.Contains(g), now = g.activeInHierarchy;
 				if (was == now) continue;
@@ -204,19 +205,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Activate(GameObject g)
-		{
-			if (building || !g.activeInHierarchy) return;
-			List<GameObject> all = new List<GameObject>();
-			Collect(g, all);
-			foreach (GameObject o in all) if (o.activeInHierarchy) foreach (Component c in o.components.ToArray()) Wake(c);
-		}
+		/// <summary>Wakes a new object and all below it, as if each had just become active.</summary>
+		internal static void Activate(GameObject g) { ActiveChanged(g, new List<GameObject>()); }
 
 		internal static void DestroyObject(GameObject g)
 		{
 			if (g.destroyed) return;
-			List<GameObject> all = new List<GameObject>();
-			Collect(g, all);
+			List<GameObject> all = Tree(g);
 			foreach (GameObject o in all)
 			{
 				if (o.activeInHierarchy) foreach (Component c in o.components.ToArray()) if (c.awoken && c.IsEnabled) Send(c, "OnDisable");
