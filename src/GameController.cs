@@ -147,9 +147,8 @@ public class GameController : MonoBehaviour {
         StartCoroutine("ShowOnScreenBlood");
         MainGame.Instance.Player.health -= MainGame.Instance.Level.enemy.DamageFactor;
         Debug.Log("Player Health : " + MainGame.Instance.Player.health);
-        // Every hit at zero or below health calls GameOver again, so several end-of-round
-        // coroutines can run if hits keep arriving.
-        if (MainGame.Instance.Player.health <= 0)
+        // Only the hit that ends a live round calls GameOver; later hits do not end it again.
+        if (MainGame.Instance.Player.health <= 0 && !MainGame.Instance.Game.isGameOver)
         {
             MainGame.Instance.Game.isGameOver = true;
             GameOver();

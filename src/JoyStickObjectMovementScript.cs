@@ -47,9 +47,9 @@ public class JoyStickObjectMovementScript : MonoBehaviour
         // finalSpeed 4.
         Vector2 v2_abs = new Vector2(Mathf.Abs(moveJoystick.GetPosition().x), Mathf.Abs(moveJoystick.GetPosition().y));
         finalSpeed = speed * (v2_abs.x > v2_abs.y ? v2_abs.x : v2_abs.y);
-		// Time.timeScale climbs back by 0.03 per frame and is capped at 1. From 0.4 it takes 20
-		// frames.
-		if(Time.timeScale<1)
+		// Time.timeScale climbs back by 0.03 per frame and is capped at 1, only while the round is
+		// live: a pause, game over or won round keeps it at 0. From 0.4 it takes 20 frames.
+		if(Time.timeScale<1 && !MainGame.Instance.Game.isGamePaused && !MainGame.Instance.Game.isGameOver && !MainGame.Instance.Game.isLevelCompleted)
 		{
 			
 			Time.timeScale+=0.03f;

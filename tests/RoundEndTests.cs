@@ -25,6 +25,12 @@ public class RoundEndTests
 		Assert.Contains("ad Chartboost.showInterstitial Default", lines);
 
 		Assert.Equal("scene SteelCityFighterAttackScene1", Play.More("click RetryButton").Last());
+
+		Play.Run(Play.ToStartedRound + "wait 4.5", Play.Prefs("levels_unlocked int 4", "music int 1"));
+		MainGame.Instance.Player.health = 10;
+		lines = Play.More("wait 20");
+		Assert.Single(lines.FindAll(l => l == "sound GameOverSound"));
+		Assert.Single(lines.FindAll(l => l == "ad Chartboost.showInterstitial Default"));
 	}
 
 	[Fact]
@@ -44,8 +50,11 @@ public class RoundEndTests
 	[Fact]
 	public void PauseGatesTheButtonsAndResumeHomeAndRetryWork()
 	{
-		List<string> lines = Play.Run(Play.ToStartedRound + "click PauseButton\nstate\npress FireButton\ntap AirStrikeButton\ntap AirStrikeButton\nclick PauseButton");
+		List<string> lines = Play.Run(Play.ToStartedRound + "click PauseButton\nstate\npress FireButton\ntap AirStrikeButton\ntap AirStrikeButton\nclick PauseButton\nwait 30");
 		Assert.Contains("paused=True", lines.Find(l => l.StartsWith("state ")));
+		Assert.Contains("health=45/50", lines.Find(l => l.StartsWith("state ")));
+		Assert.Equal(45, MainGame.Instance.Player.health);
+		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("timescale=0", lines.Find(l => l.StartsWith("state ")));
 		Assert.True(Play.Find("PausePopup").activeSelf);
 		Assert.False(Play.Get<CanvasInputManager>("Canvas").isFiring);
