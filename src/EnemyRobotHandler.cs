@@ -118,6 +118,7 @@ public class EnemyRobotHandler : MonoBehaviour
 			{
 				if(UnityEngine.Random.Range(0,1000)%3==0)
 				{
+					GameObject.Find("EventBroadcaster").GetComponent<EventBroadcaster>().HeadShot();
 				}
 				
 				if(isPowerShot)

@@ -109,12 +109,15 @@ public class GunFireScript : MonoBehaviour {
     {
         Debug.DrawRay(NormalCamera.transform.position, NormalCamera.transform.TransformDirection(Vector3.forward) * 4, Color.red);
         
-        // Each frame the centre ray decides whether the enemy health slider shows and which enemy
-        // it follows.
+        // Each frame the centre ray decides whether the enemy health slider shows, which enemy
+        // it follows and whether the crosshair is on target.
+        CrosshairHandler crosshair = GameObject.Find("GameController").GetComponent<GameController>().crosshairHandler;
+        crosshair.onTarget = false;
         if (Physics.Raycast(NormalCamera.transform.position, NormalCamera.transform.TransformDirection(Vector3.forward), out hit))
         {
             if (hit.collider.transform.tag == "Enemy")
             {
+                crosshair.onTarget = true;
                 enemyHealthSlider.SetActive(true);
                 enemyHealthSlider.GetComponent<EnemyHealthSlider>().enemy = hit.collider.gameObject;
             }

@@ -90,7 +90,8 @@ public class ActionTests
 	public void CrosshairShowsOnlyWhileTheMissionRuns()
 	{
 		Assert.Contains("gui nothing drawn", Play.Run(Play.ToRound + "gui"));
-		Assert.Contains("gui texture CrosshairImg at (464, 304, 32, 32)", Play.More("click StartGame\nwait 0.1\ngui"));
+		Assert.Contains("gui texture CrosshairImg_onTarget at (464, 304, 32, 32)", Play.More("click StartGame\nwait 0.1\ngui"));
+		Assert.Contains("gui texture CrosshairImg at (464, 304, 32, 32)", Play.More("touch RotationArea\ndrag -100 0\nwait 1\ngui"));
 		Assert.Contains("gui nothing drawn", Play.More("click PauseButton\nwait 0.1\ngui"));
 	}
 }

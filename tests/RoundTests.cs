@@ -66,6 +66,7 @@ public class RoundTests
 		Assert.Contains(lines, l => l.StartsWith("LevelCompletedPopup active=True"));
 		Assert.Contains("pref levels_unlocked int 2", lines);
 		Assert.Contains("pref total_enemies_killed int 1", lines);
+		Assert.True(PlayerPrefs.GetInt("total_headshots") > 0);
 
 		Assert.Contains("scene LevelSelectionSceneNew", Play.More("click ContinueButton\nwait 0.1"));
 		Assert.True(Play.Find("Highlight2").activeSelf);
