@@ -178,9 +178,10 @@ public static class Scenes
 		select.LevelcContainer = Obj("LevelContainer");
 		select.LevelText = Obj("LevelText", select.LevelcContainer);
 		Click("Next", select.LevelcContainer, select.LevelSelectionNextButtonPress);
-		Click("MissionStart", select.LevelcContainer, select.MissionStart);
+		Click("Details", select.LevelcContainer, () => select.ShowMissionDetails(Constants.selectedLevel));
+		Click("MissionStart", select.MissionDetailsContainer, select.MissionStart);
 		select.levelSelectionBackButton = Click("Back", null, select.LevelSelectionBackButtonPress);
-		select.detailsBackButton = Click("DetailsBack", null, select.BackButtonPress);
+		select.detailsBackButton = Hidden(Click("DetailsBack", null, select.BackButtonPress));
 	}
 
 	static void SelectRobot()

@@ -36,6 +36,7 @@ public class SelectLevel : MonoBehaviour {
 
 	private void Start () 
     {
+        Time.timeScale = 1;
         // An interstitial ad is requested every time this scene starts.
         ChartboostSDK.CBExternal.showInterstitial(ChartboostSDK.CBLocation.Default);
         eventBroadcaster = FindObjectOfType<EventBroadcaster>();
@@ -168,7 +169,7 @@ public class SelectLevel : MonoBehaviour {
     /**
     * SHOW MISSION DETAILS ON PANEL.
     **/
-    void ShowMissionDetails(int selectedLevel) 
+    public void ShowMissionDetails(int selectedLevel) 
     {
         levelSelectionBackButton.SetActive(false);
         detailsBackButton.SetActive(true);
@@ -220,8 +221,9 @@ public class SelectLevel : MonoBehaviour {
     {
         Debug.Log("level " + Constants.selectedLevel);
         // The level is assigned again from selectedLevel so the mission shown in the details panel
-        // is the one loaded.
+        // is the one loaded, and the player is taken from it as LevelSelectionNextButtonPress does.
         MainGame.Instance.Level = MainGame.Instance.LevelsDictionary[Constants.selectedLevel];
+        MainGame.Instance.Player = MainGame.Instance.Level.player;
         MissionDetailsContainer.SetActive(false);
         LevelcContainer.SetActive(true);
         ShowLoading();

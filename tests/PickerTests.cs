@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class PickerTests
@@ -43,18 +44,29 @@ public class PickerTests
 		Assert.Equal("scene MainMenu", Play.Run(Picker + "click Back").FindLast(l => l.StartsWith("scene ")));
 		Assert.Equal("scene MainMenu", Play.Run(Picker + "key Escape").FindLast(l => l.StartsWith("scene ")));
 
-		Play.Run(Picker + "click DetailsBack");
+		Play.Run(Picker + "click Details\nwait 0.2");
+		Assert.False(Play.Find("Back").activeSelf);
+		Assert.True(Play.Find("MissionDetails").activeSelf);
+		string mission = "Clear the City from Enemy Robot";
+		Assert.StartsWith(Play.Get<Text>("LevelDetailsText").text, mission);
+		Assert.NotEqual(mission, Play.Get<Text>("LevelDetailsText").text);
+		Play.More("wait 1");
+		Assert.Equal(mission, Play.Get<Text>("LevelDetailsText").text);
+		Assert.Equal("BEAT THE TIME", Play.Get<Text>("LevelTypeText").text);
+		Assert.Equal("Target1", Play.Get<Image>("TargetImage").sprite.name);
+		Play.More("click DetailsBack");
 		Assert.False(Play.Find("DetailsBack").activeSelf);
 		Assert.True(Play.Find("Back").activeSelf);
 		Assert.True(Play.Find("LevelContainer").activeSelf);
 		Assert.False(Play.Find("MissionDetails").activeSelf);
 
-		List<string> lines = Play.More("click MissionStart\nwait 0.5");
+		List<string> lines = Play.More("click Details\nclick MissionStart\nwait 0.5");
 		Assert.True(Play.Find("LoadingView").activeSelf);
 		Assert.Contains("sound LoadingMetalSound", lines);
 		Assert.False(Play.Get<AudioSource>("BackgroundMusic").isPlaying);
 		Assert.DoesNotContain("scene SelectRobot", lines);
 		Assert.Contains("scene SelectRobot", Play.More("wait 1"));
+		Assert.Same(MainGame.Instance.LevelsDictionary[1].player, MainGame.Instance.Player);
 	}
 
 	[Fact]

@@ -70,6 +70,7 @@ public class RoundTests
 
 		Assert.Contains("scene LevelSelectionSceneNew", Play.More("click ContinueButton\nwait 0.1"));
 		Assert.True(Play.Find("Highlight2").activeSelf);
+		Assert.Contains("scene SelectRobot", Play.More("click Details\nclick MissionStart\nwait 1.5"));
 	}
 
 	[Fact]
