@@ -273,7 +273,8 @@ public static class Scenes
 		UI_InputManager touches = canvas.AddComponent<UI_InputManager>();
 		touches.hudCamera = hud;
 		touches.loading = Hidden(Obj("Loading", canvas));
-		Box("RotationArea", canvas, 0, 0.5f, 5, "RotationArea", 15, 9);
+		// The look area keeps to the right of the joystick's reach.
+		Box("RotationArea", canvas, 3, 0.5f, 5, "RotationArea", 9, 9);
 		GameObject ui = Obj("GameUI", canvas);
 		GameObject fire = Box("FireButton", ui, 6, -3, 0, "FireButtonStriker");
 		EventTrigger fireTrigger = fire.AddComponent<EventTrigger>();

@@ -11,6 +11,7 @@ public class ControlTests
 		Assert.True(Play.Find("tank").transform.position.z > 3);
 		Assert.True(Play.Get<JSCommunicator>("JSCommunicator").isMoving);
 		Assert.Contains("animation run on Robot1", lines);
+		Assert.Equal(0, Play.Find("CameraPivot").transform.localEulerAngles.x);
 		Play.More("lift\nwait 0.1");
 		Assert.False(Play.Get<JSCommunicator>("JSCommunicator").isMoving);
 		Assert.Equal(new Vector3(-6, 97.5f, 0), Play.Find("Knob").transform.position);
