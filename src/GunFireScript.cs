@@ -12,6 +12,7 @@ public class GunFireScript : MonoBehaviour {
     
     public GameObject prefab_timer;
     private Timer firingTimer;
+    private CrosshairHandler crosshair;
     private GameObject cartrigePosition;
 
     private bool enableCameraView;
@@ -38,6 +39,7 @@ public class GunFireScript : MonoBehaviour {
         firingTimer = CreateTimer(0.2f);
         firingTimer.SetTimeDuration(0.2f);
         firingTimer.StartTimer();
+        crosshair = GameObject.Find("GameController").GetComponent<GameController>().crosshairHandler;
 	}
     void OnEnable()
     {
@@ -111,7 +113,6 @@ public class GunFireScript : MonoBehaviour {
         
         // Each frame the centre ray decides whether the enemy health slider shows, which enemy
         // it follows and whether the crosshair is on target.
-        CrosshairHandler crosshair = GameObject.Find("GameController").GetComponent<GameController>().crosshairHandler;
         crosshair.onTarget = false;
         if (Physics.Raycast(NormalCamera.transform.position, NormalCamera.transform.TransformDirection(Vector3.forward), out hit))
         {
