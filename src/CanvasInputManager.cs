@@ -39,14 +39,11 @@ public class CanvasInputManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Release is ignored under the same game-over, paused and completed conditions as press.
+	/// Release always stops firing, so a button let go while paused or after the round ends does
+	/// not keep firing.
 	/// </summary>
 	public void FireButtonReleased(){
-		
-		if(!MainGame.Instance.Game.isGameOver  && !MainGame.Instance.Game.isGamePaused && !MainGame.Instance.Game.isLevelCompleted){
-			isFiring=false;
-			
-		}
+		isFiring=false;
 	}
 
 	/// <summary>
