@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Tank enemy that wanders near the player, fires when close and takes bomb damage through the
-/// shared Level.enemy.
+/// Tank enemy that wanders near the player, fires when close and takes bomb damage to its own
+/// health, copied from the shared Level.enemy.
 /// </summary>
 public class EnemyHandler : MonoBehaviour {
 
@@ -37,6 +37,8 @@ public class EnemyHandler : MonoBehaviour {
 
 	private bool isDestroyed;
 
+	public float health;
+
 
 	public GameObject prefab_timer;
 	private Timer changeDirectionTimer;
@@ -56,9 +58,9 @@ public class EnemyHandler : MonoBehaviour {
 		
 	private void OnEnable()
 	{
-		// Every tank shares the one Level.enemy instance, so Health-- here hits a common pool
-		// across all tanks.
+		// Health is copied per tank, so bombs on one tank do not change the shared Enemy.Health.
 		enemy =MainGame.Instance.Level.enemy;	
+		health = enemy.Health;
 		changeDirectionTimer = CreateTimer(2.0f);
 		changeDirectionTimer.StartTimer();
 		firingTimer = CreateTimer(2.0f);
@@ -108,8 +110,8 @@ public class EnemyHandler : MonoBehaviour {
 	{
 		if(!isDestroyed)
 		{
-			enemy.Health--;
-			if(enemy.Health <=0)
+			health--;
+			if(health <=0)
 			{
 				isDestroyed =true;
 				fire.SetActive(true);			

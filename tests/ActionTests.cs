@@ -61,13 +61,14 @@ public class ActionTests
 	{
 		List<string> lines = Play.Run(Play.ToStartedRound + "tap AirStrikeButton");
 		Assert.False(Play.Find("TowerFire").activeSelf);
-		Assert.Equal(499, MainGame.Instance.Level.enemy.Health);
+		Assert.Equal(499, Play.Get<EnemyHandler>("EnemyTank").health);
+		Assert.Equal(500, MainGame.Instance.Level.enemy.Health);
 		Assert.True(Play.Get<Rigidbody>("EnemyTank").velocity.y > 0);
 		lines.AddRange(Play.More("tap AirStrikeButton\ntap AirStrikeButton"));
 		Assert.True(Play.Find("TowerFire").activeSelf);
 		Assert.DoesNotContain(lines, l => l.StartsWith("exception"));
 
-		MainGame.Instance.Level.enemy.Health = 1;
+		Play.Get<EnemyHandler>("EnemyTank").health = 1;
 		lines = Play.More("tap AirStrikeButton\ntap AirStrikeButton");
 		Assert.True(Play.Find("TankFire").activeSelf);
 		Assert.Single(lines.FindAll(l => l == "sound killSound"));
