@@ -80,9 +80,13 @@ public class JoyStickObjectMovementScript : MonoBehaviour
 			moveDirection.y = jumpSpeed;
 		}
 		// Jumps and gravity use Move with a fixed 13 units/s² pull; horizontal motion goes through
-		// SimpleMove above.
+		// SimpleMove above. Landing clears the fall speed, so a step off a ledge starts from rest.
 		moveDirection.y -=13 * Time.deltaTime;
 	   	character.Move(moveDirection*Time.deltaTime);
+		if(character.isGrounded && moveDirection.y<0)
+		{
+			moveDirection.y = 0;
+		}
     }
 	public float speed = 5;
 	bool canJump = true;
