@@ -18,7 +18,7 @@ public class RobotHandler : MonoBehaviour {
 	
 	private bool isDead;
 	
-	private Transform deadPosition;
+	private Vector3 deadPosition;
 	
 	
 	//  0 - run
@@ -62,7 +62,7 @@ public class RobotHandler : MonoBehaviour {
 	/// <summary>
 	/// Power shot runs in three timed phases: 0.7 s wind-up, 0.5 s shot, then wind-down.
 	/// isPowerShot blocks further power shots and the run/idle switching in Update until the last
-	/// phase starts. The shot is not started at all once dead.
+	/// phase starts. The shot is not started once dead, and one under way stops at death.
 	/// </summary>
 	private IEnumerator PlayPowerShot(float speed){
 		if(!isPowerShot && !isDead)
@@ -75,11 +75,13 @@ public class RobotHandler : MonoBehaviour {
 			
 			animation.CrossFade("super_shot_on",0.01f);
 			yield return new WaitForSeconds(0.7f);
+			if(isDead) yield break;
 			
 			animation.CrossFade("super_shot",0.01f);
 			GameObject.Find("EventBroadcaster").GetComponent<EventBroadcaster>().PowerShotFiredEvent();
 			GameObject spark = (GameObject) Instantiate(bulletSpark_prefab,spawner.transform.position,Quaternion.identity);
 			yield return new WaitForSeconds(0.5f);
+			if(isDead) yield break;
 			animation.Play("super_shot_off");
 			// The time scale is reset to normal when the shot ends, whatever it was before.
 			Time.timeScale = 1f;
@@ -131,7 +133,7 @@ public class RobotHandler : MonoBehaviour {
 		}
 		
 		if(isDead){
-			transform.position = deadPosition.position;	
+			transform.position = deadPosition;	
 		}
 		
 	}
@@ -140,7 +142,7 @@ public class RobotHandler : MonoBehaviour {
 		animation["die_back"].speed = 0.5f;
 		animation.Play("die_back");
 		isDead = true;
-		deadPosition = gameObject.transform;
+		deadPosition = gameObject.transform.position;
 	}
 	
 	public void SetPlayerRobotAnimation(){
