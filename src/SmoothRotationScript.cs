@@ -28,6 +28,7 @@ public class SmoothRotationScript : MonoBehaviour {
     {
         // Rotation input is read only while a game is running and has not ended.
         if (!MainGame.Instance.Game.isGameOver && !MainGame.Instance.Game.isLevelCompleted && MainGame.Instance.Game.isGameStarted && Input.touchCount > 0){
+            bool turned = false;
             for (int i = 0; i < Input.touchCount; i++)
             {
                 // Skips touches in the lower-left area (x below a quarter of the width, y below
@@ -47,13 +48,19 @@ public class SmoothRotationScript : MonoBehaviour {
 
                 // Pitch target stays within ±60 degrees.
                 roty = Mathf.Clamp(roty, -60f, 60f);
+                turned = true;
+            }
 
-                // Smoothing only advances while a qualifying touch is held.
+            // Smoothing only advances while a qualifying touch is held, once a frame however many
+            // there are.
+            if (turned)
+            {
                 xSmooth = Mathf.SmoothDamp(xSmooth, rotx, ref xVelocity, smoothTime);
                 ySmooth = Mathf.SmoothDamp(ySmooth, roty, ref yVelocity, smoothTime);
             }
         }
-        player.localEulerAngles = new Vector3(player.localRotation.x, player.localRotation.y - xSmooth, player.localRotation.z);
-        cameraPivot.localEulerAngles = new Vector3(cameraPivot.localRotation.x + ySmooth, cameraPivot.localRotation.y, cameraPivot.localRotation.z);
+        // The smoothed angles set yaw and pitch; the other axes keep their Euler angles.
+        player.localEulerAngles = new Vector3(player.localEulerAngles.x, -xSmooth, player.localEulerAngles.z);
+        cameraPivot.localEulerAngles = new Vector3(ySmooth, cameraPivot.localEulerAngles.y, cameraPivot.localEulerAngles.z);
     }
 }
