@@ -102,10 +102,12 @@ public class ASCamera : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// No timer is started here, so the main camera and controls stay off after the player dies.
+	/// No timer is started here, and a pending enemy shot's timer is stopped, so the main camera
+	/// and controls stay off after the player dies.
 	/// </summary>
 	public void StartPlayerDeadASCamera()
 	{
+		StopAllCoroutines();
 		isPlayerDead = true;
 		target = playerRobot;
 		startGameButton.SetActive (false);

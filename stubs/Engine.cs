@@ -285,7 +285,7 @@ namespace UnityEngine
 		{
 			foreach (Routine r in routines.ToArray())
 			{
-				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) { routines.Remove(r); continue; }
+				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy || !routines.Contains(r)) { routines.Remove(r); continue; }
 				if (r.lastFrame == frameCount || Time.time < r.wakeTime) continue;
 				if (!Step(r)) routines.Remove(r);
 			}
