@@ -112,8 +112,7 @@ public class EnemyRobotHandler : MonoBehaviour
 	{
 		if(!isDead)
 		{	
-			// Death needs one more hit after health reaches zero or below, since the hit that
-			// crosses zero only subtracts.
+			// The hit that takes health to zero or below kills the robot.
 			if(health>0)
 			{
 				if(UnityEngine.Random.Range(0,1000)%3==0)
@@ -131,7 +130,7 @@ public class EnemyRobotHandler : MonoBehaviour
 					health = health - damageFactor;
 				}
 			}
-			else
+			if(health<=0)
 			{
 				homove.Stop();
 				
