@@ -131,6 +131,11 @@ public class GunFireScript : MonoBehaviour {
                 }
             }
         }
+        else
+        {
+            // A ray into empty sky hides the slider too.
+            enemyHealthSlider.SetActive(false);
+        }
     }
 
     private Timer CreateTimer(float delay_)
