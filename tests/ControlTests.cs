@@ -23,6 +23,12 @@ public class ControlTests
 		Assert.Equal(0, Play.Find("tank").transform.position.y, 3);
 		Play.More("key Jump\nwait 0.1");
 		Assert.True(Play.Find("tank").transform.position.y > 0.3f);
+
+		// Standing does not build up fall speed: off the edge the robot starts falling from rest.
+		Play.More("wait 2");
+		Play.Find("Ground").SetActive(false);
+		Play.More("wait 0.1");
+		Assert.True(Play.Find("tank").transform.position.y > -0.2f);
 	}
 
 	[Fact]
@@ -41,6 +47,8 @@ public class ControlTests
 		Assert.Equal(340, Play.Find("CameraPivot").transform.localEulerAngles.y, 0);
 		Assert.Equal(30, Play.Get<SmoothRotationScript>("Turret").rotx, 3);
 		Assert.NotEqual(0, Play.Find("Turret").transform.localEulerAngles.y);
+		Play.More("touch RotationArea\nwait 3");
+		Assert.Equal(330, Play.Find("Turret").transform.localEulerAngles.y, 2);
 	}
 
 	[Fact]

@@ -72,6 +72,29 @@ public class RoundEndTests
 		Assert.Contains("scene MainMenu", Play.More("tap HomeButton"));
 		Assert.False(MainGame.Instance.Game.isGamePaused);
 		Assert.Contains("scene MainMenu", Play.Run(Play.ToStartedRound + "click PauseButton\nclick HomeButton"));
+
+		Play.Run(Play.ToStartedRound + "press FireButton\nwait 0.3\nclick PauseButton\nrelease FireButton\nclick ResumeButton\nwait 0.1");
+		int fired = MainGame.Instance.CurrentGun.NumberOfBulletsFired;
+		Play.More("wait 1");
+		Assert.False(Play.Get<CanvasInputManager>("Canvas").isFiring);
+		Assert.Equal(fired, MainGame.Instance.CurrentGun.NumberOfBulletsFired);
+	}
+
+	[Fact]
+	public void DeathDuringAnEnemyShotKeepsTheDeathShotAndPinsTheRobot()
+	{
+		Play.Run(Play.ToRound, Play.Prefs("levels_unlocked int 4"));
+		Play.Get<EnemyRobotHandler>("EnemyRobot1").health = 0;
+		Assert.Contains("animation die_back on EnemyRobot1", Play.More("click StartGame\ntap FireButton\nwait 1"));
+		MainGame.Instance.Player.health = 1;
+		Play.Get<EventBroadcaster>("EventBroadcaster").EnemyBulletHitPlayer();
+		Vector3 dead = Play.Find("Robot1").transform.position;
+		Play.More("key Jump\nwait 0.2");
+		Assert.True(Play.Find("tank").transform.position.y > 0.3f);
+		Assert.Equal(dead, Play.Find("Robot1").transform.position);
+		Play.More("wait 4");
+		Assert.False(Play.Get<Camera>("NormalCamera").enabled);
+		Assert.False(Play.Find("GameUI").activeSelf || Play.Find("Joystick").activeSelf);
 	}
 
 	[Fact]
