@@ -84,7 +84,8 @@ public class GunFireScript : MonoBehaviour {
         GameObject robot = GameObject.Find("GameController").GetComponent<GameController>().playerRobot;
         // The robot animation plays on every press, even when the timer blocks the shot.
         robot.GetComponent<RobotHandler>().SetPlayerRobotAnimation();
-        if (firingTimer.Toggle())
+        // A lost round fires no more shots, so a held button cannot win it after the loss.
+        if (!MainGame.Instance.Game.isGameOver && firingTimer.Toggle())
         {
 			Vector3 position = NormalCamera.ScreenToWorldPoint(new Vector3(Screen.width/2, Screen.height/2, 0));
             GameObject Clone = (GameObject)Instantiate(Bullets, position, NormalCamera.transform.rotation);

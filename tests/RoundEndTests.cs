@@ -31,6 +31,15 @@ public class RoundEndTests
 		lines = Play.More("wait 20");
 		Assert.Single(lines.FindAll(l => l == "sound GameOverSound"));
 		Assert.Single(lines.FindAll(l => l == "ad Chartboost.showInterstitial Default"));
+
+		Play.Run(Play.ToStartedRound + "press FireButton\nwait 1");
+		MainGame.Instance.Player.health = 1;
+		Play.Get<EnemyRobotHandler>("EnemyRobot1").health = 30;
+		Play.Get<EventBroadcaster>("EventBroadcaster").EnemyBulletHitPlayer();
+		Play.More("wait 6");
+		Assert.True(Play.Find("GameOverPopup").activeSelf);
+		Assert.False(MainGame.Instance.Game.isLevelCompleted);
+		Assert.Equal(1, PlayerPrefs.GetInt("levels_unlocked"));
 	}
 
 	[Fact]
